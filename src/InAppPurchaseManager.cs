@@ -22,8 +22,8 @@ public class InAppPurchaseManager : MonoSingletonPersistent<InAppPurchaseManager
 			return;
 		}
 
-		// Stays true until one of the three callbacks below clears it; neither store call here
-		// ever triggers them.
+		// Stays true until one of the three callbacks below clears it; the store answers through
+		// them with SendMessage on this object.
 		purchaseStarted = true;
 		Purchase.PurchaseProduct (_productID);
 	}

@@ -63,6 +63,9 @@ namespace AdMob
 		private void Setup(AdType _bannerType, float _x, float _y)
 		{
 			type = _bannerType;
+			// The next id after the last listed ad, so no two live ads share a banner.
+			Ad _last = AdController.GetInstance().GetLastAd();
+			adID = _last != null ? _last.adID + 1 : 0;
 			
 			if(AdController.adSenseEnabled)
 			{
@@ -87,6 +90,17 @@ namespace AdMob
 				Hide();
 				return;
 			}
+			
+			#if UNITY_ANDROID && !UNITY_EDITOR
+			AndroidJavaObject j = new AndroidJavaObject(_classpath);
+			// The plug-in's banner is created on the first Show.
+			if(!_adAdded)
+			{
+				j.CallStatic("addBanner", adID, type.ToString());
+				_adAdded = true;
+			}
+			j.CallStatic("showBanner", adID);
+			#endif
 		}
 		
 		public void RequestNewAd(AdType _bannerType)
@@ -94,7 +108,11 @@ namespace AdMob
 			if(!AdController.adSenseEnabled)
 				return;
 			
-			
+			type = _bannerType;
+			#if UNITY_ANDROID && !UNITY_EDITOR
+			AndroidJavaObject j = new AndroidJavaObject(_classpath);
+			j.CallStatic("requestNewBanner", adID, _bannerType.ToString());
+			#endif
 		}
 		
 		public void Translate(float x, float y)
@@ -102,6 +120,10 @@ namespace AdMob
 			if(!AdController.adSenseEnabled)
 				return;
 			
+			#if UNITY_ANDROID && !UNITY_EDITOR
+			AndroidJavaObject j = new AndroidJavaObject(_classpath);
+			j.CallStatic("translateBanner", adID, x, y);
+			#endif
 			
 			// Viewport x and y run from 0 to 1, starting at the bottom-left. This needs a camera
 			// tagged MainCamera.
@@ -113,12 +135,20 @@ namespace AdMob
 			if(!AdController.adSenseEnabled)
 				return;
 			
-			
+			#if UNITY_ANDROID && !UNITY_EDITOR
+			AndroidJavaObject j = new AndroidJavaObject(_classpath);
+			j.CallStatic("resizeBanner", adID, x, y);
+			#endif
+			size = new Vector3(x, y);
 		}
 		
 		public void Hide()
 		{
-			
+			#if UNITY_ANDROID && !UNITY_EDITOR
+			AndroidJavaObject j = new AndroidJavaObject(_classpath);
+			if(_adAdded)
+				j.CallStatic("hideBanner", adID);
+			#endif
 		}
 		
 		/// <summary>

@@ -7,6 +7,7 @@ namespace AdMob
 		
 		#region Private status data
 		private Ad _ad = null;
+		private float _renewTime; // When the next ad is asked for
 		#endregion
 		
 		
@@ -91,6 +92,21 @@ namespace AdMob
 			
 			if(_ad == null) return;
 			
+			if(_sizeUpdate)
+			{
+				_sizeUpdate = false;
+				_ad.Resize(size.x, size.y);
+			}
+			if(_positionUpdate)
+			{
+				_positionUpdate = false;
+				_ad.Translate(position.x, position.y);
+			}
+			if(Time.time >= _renewTime)
+			{
+				_renewTime = Time.time + adRenewDelay;
+				_ad.RequestNewAd(_adType);
+			}
 		}
 		
 		void OnDisable()
@@ -111,6 +127,7 @@ namespace AdMob
 			// it, and OnDestroy unregisters it.
 			if(_ad == null) {
 				_ad = new Ad(_adType);
+				_renewTime = Time.time + adRenewDelay;
 			}
 			_ad.anchor = _anchor;
 			_ad.Show();

@@ -1,0 +1,9 @@
+using System.Xml.Linq;
+
+namespace BigFruits
+{
+	public interface IXmlInfo
+	{
+		void Load(XElement xel);
+	}
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// One instance for the whole run: the one in the scene, or a new object named after T, kept
+/// across scenes.
+/// </summary>
+public class MonoSingletonPersistent<T> : MonoBehaviour where T : MonoSingletonPersistent<T>
+{
+	private static T instance;
+
+	public static T Instance
+	{
+		get
+		{
+			if (instance == null)
+			{
+				instance = FindObjectOfType<T>();
+				if (instance == null)
+					instance = new GameObject(typeof(T).Name).AddComponent<T>();
+				// Kept here too, for subclasses whose Awake does not call the base.
+				DontDestroyOnLoad(instance.gameObject);
+			}
+			return instance;
+		}
+	}
+
+	public static T GetInstance()
+	{
+		return Instance;
+	}
+
+	// True while no instance is known; it does not make one.
+	public static bool IsNull
+	{
+		get { return instance == null; }
+	}
+
+	protected virtual void Awake()
+	{
+		if (instance == null)
+		{
+			instance = (T)this;
+			DontDestroyOnLoad(gameObject);
+		}
+		else if (instance != this)
+		{
+			// A later scene's copy: the kept one stays the instance.
+			Destroy(this);
+		}
+	}
+}
