@@ -385,9 +385,9 @@ namespace BigFruits
 			if (day < 1 || day > 5)
 				return 0;
 
-			// Scales the current level's experience size, e.g. a size of 560 with a factor of 0.5
+			// Scales the experience size of the given level, e.g. a size of 560 with a factor of 0.5
 			// gives 280 before rounding.
-			int val = (int)(ActualLevelExperienceSize * dailyBonuses[day - 1]);
+			int val = (int)(GetLevelExperienceSize(lvl) * dailyBonuses[day - 1]);
 			return Utils.RoundToNumber(val, 10);
 		}
 		public int GetDailyBonusDiamonds(int day)

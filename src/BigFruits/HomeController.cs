@@ -293,7 +293,7 @@ namespace BigFruits
 				AddExperience(diamonds);
 				diamondsEffect.effectMode = CoinsEffect.EffectMode.objects;
 				diamondsEffect.startObject = dailyBonusClaimButton;
-				diamondsEffect.Show(coins);
+				diamondsEffect.Show(diamonds);
 			}
 		}
 
@@ -566,7 +566,11 @@ namespace BigFruits
 		void ShowDailyBonus()
 		{
 			if (windows.WindowAvailable(WindowType.dailyBonus))
+			{
+				// The day on which the window is shown is the visited day.
+				gm.DailyBonusLastVisitDay = gm.DailyBonusActDay;
 				windows.ShowWindow(WindowType.dailyBonus);
+			}
 		}
 
 		void DummyFunction()
