@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T>
 {
-	private static T instance;
+	protected static T instance;
 
 	public static T Instance
 	{

@@ -4,23 +4,16 @@ using UnityEngine;
 /// One instance for the whole run: the one in the scene, or a new object named after T, kept
 /// across scenes.
 /// </summary>
-public class MonoSingletonPersistent<T> : MonoBehaviour where T : MonoSingletonPersistent<T>
+public class MonoSingletonPersistent<T> : MonoSingleton<T> where T : MonoSingletonPersistent<T>
 {
-	private static T instance;
-
-	public static T Instance
+	public static new T Instance
 	{
 		get
 		{
-			if (instance == null)
-			{
-				instance = FindObjectOfType<T>();
-				if (instance == null)
-					instance = new GameObject(typeof(T).Name).AddComponent<T>();
-				// Kept here too, for subclasses whose Awake does not call the base.
-				DontDestroyOnLoad(instance.gameObject);
-			}
-			return instance;
+			T found = MonoSingleton<T>.Instance;
+			// Kept here too, for subclasses whose Awake does not call the base.
+			DontDestroyOnLoad(found.gameObject);
+			return found;
 		}
 	}
 

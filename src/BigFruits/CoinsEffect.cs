@@ -20,6 +20,8 @@ namespace BigFruits
 		// Seconds for the first coin; each next one lands a little later.
 		public float flyTime = 0.8f;
 		public float coinDelay = 0.1f;
+		// Shows the amount that flies, where the effect has a label.
+		public tk2dTextMesh amountText;
 
 		public void Show(int amount)
 		{
@@ -28,6 +30,8 @@ namespace BigFruits
 
 		public void Show(int amount, Action<int> onEnd)
 		{
+			if (amountText != null)
+				amountText.text = "+" + Utils.GetNumberWithSign(amount);
 			Vector3 from = startObject != null ? startObject.transform.position : transform.position;
 			if (coinCount <= 0)
 			{
