@@ -1,15 +1,10 @@
 namespace AdMob
 {
 	/// <summary>
-	/// The screen corner or edge a banner is placed from. BOTTOM_LEFT, 0, is the default.
+	/// The screen corner a banner is placed from; only the default is used.
 	/// </summary>
 	public enum AdAnchor
 	{
-		BOTTOM_LEFT,
-		BOTTOM_CENTER,
-		BOTTOM_RIGHT,
-		TOP_LEFT,
-		TOP_CENTER,
-		TOP_RIGHT
+		BOTTOM_LEFT
 	}
 }

@@ -11,14 +11,12 @@ public static class PlatformStore
 
 	public static int purchaseRequests { get; private set; }
 	public static int restoreRequests { get; private set; }
-	public static string lastProductId { get; private set; }
 
 	// host: forget the requests
 	public static void Reset()
 	{
 		purchaseRequests = 0;
 		restoreRequests = 0;
-		lastProductId = null;
 	}
 
 	public static void BuyProduct(string productId)
@@ -35,7 +33,6 @@ public static class PlatformStore
 
 	private static void Answer(string request, string productId)
 	{
-		lastProductId = productId;
 		Debug.Log("Store: " + request + " " + productId + " canceled");
 		GameObject manager = GameObject.Find(managerName);
 		if (manager != null)

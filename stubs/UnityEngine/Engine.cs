@@ -41,7 +41,7 @@ namespace UnityEngine
 		private static string levelToLoad;
 		private static bool building;
 
-		public static int frameCount { get; private set; }
+		private static int frameCount;
 
 		#region host
 		/// <summary>

@@ -71,12 +71,6 @@ namespace UnityEngine
 			return (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
 		}
 
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return a + (b - a) * t;
-		}
-
 		public static Vector3 Scale(Vector3 a, Vector3 b)
 		{
 			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
@@ -165,14 +159,9 @@ namespace UnityEngine
 			return value < min ? min : (value > max ? max : value);
 		}
 
-		public static float Clamp01(float value)
-		{
-			return Clamp(value, 0f, 1f);
-		}
-
 		public static float Lerp(float a, float b, float t)
 		{
-			return a + (b - a) * Clamp01(t);
+			return a + (b - a) * Clamp(t, 0f, 1f);
 		}
 
 		public static float Sin(float f)
@@ -194,11 +183,6 @@ namespace UnityEngine
 		public static float value
 		{
 			get { return random.Next(0, 1000001) / 1000000f; }
-		}
-
-		public static float Range(float min, float max)
-		{
-			return min + (max - min) * value;
 		}
 	}
 }

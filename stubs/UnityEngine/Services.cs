@@ -16,14 +16,11 @@ namespace UnityEngine
 	{
 		Began,
 		Moved,
-		Stationary,
-		Ended,
-		Canceled
+		Ended
 	}
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -167,11 +164,6 @@ namespace UnityEngine
 		public void Play()
 		{
 			isPlaying = clip != null;
-		}
-
-		public void Stop()
-		{
-			isPlaying = false;
 		}
 	}
 
