@@ -50,6 +50,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AWindowOpeningMidDragStillLetsTheReleaseEndIt()
+		{
+			Game.Home();
+			Input.mousePosition = new Vector3(640f, 384f, 0f);
+			Input.SetMouseButton(true);
+			Program.Frames(1);
+			Input.mousePosition = new Vector3(540f, 384f, 0f);
+			Program.Frames(2);
+			GameObject.Find("windows").GetComponent<Windows>().ShowWindow(WindowType.settings);
+			Input.SetMouseButton(false);
+			Program.Frames(2);
+			Assert.False(HomeController.slidingMachines);
+			Assert.Equal(-1, (int)Camera.main.GetComponent<tk2dUICamera>().FilteredMask);
+		}
+
+		[Fact]
 		public void StripStopsAtBothEnds()
 		{
 			Game.Home();

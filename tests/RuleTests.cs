@@ -31,6 +31,7 @@ namespace Tests
 		[InlineData(1, 0, 1, false, 1)]
 		[InlineData(12, 1, 20, true, 20)]
 		[InlineData(12, 1, 100, false, 15)]
+		[InlineData(12, 0, 30, false, 1)]
 		public void BetStopsAtTheLevelsAndTheMachinesLimits(int level, int machine, int bet, bool up, int expected)
 		{
 			PlayerPrefs.SetInt("ActualLevel", level);

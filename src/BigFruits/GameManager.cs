@@ -108,8 +108,8 @@ namespace BigFruits
 		private int GetNext()
 		{
 			int newval = Utils.RoundToNumber(ActualLevel, 5) + 5;
-			int cnt = betsHelpList.Last();
-			int lenBetValue = bets[cnt];
+			int lenBetValue = betsHelpList.Last();
+			int cnt = bets[lenBetValue];
 			int multiplayer = (newval - cnt) / 5;
 			int newValue = multiplayer * lenBetValue;
 
@@ -134,7 +134,8 @@ namespace BigFruits
 
 		/// <summary>
 		/// The result is clamped by SetBetToPrev, so any value returned here stays within the
-		/// allowed range.
+		/// allowed range. From the first bet, or a bet not in the list, the step lands on the
+		/// first bet.
 		/// </summary>
 		public int PrevBet
 		{
@@ -143,7 +144,7 @@ namespace BigFruits
 				int myindex = betsHelpList.IndexOf(ActualBet);
 				int nextindex = myindex - 1;
 
-				return nextindex < 0 ? bets.ElementAt(myindex).Value : bets.ElementAt(nextindex).Key;
+				return nextindex < 0 ? bets.ElementAt(0).Key : bets.ElementAt(nextindex).Key;
 			}
 		}
 
@@ -657,7 +658,7 @@ namespace BigFruits
 						}
 						BetsByLevel = levelBets.ToLookup(x => x.Key, x => x.Value);
 
-						MinimalBet = bets.ElementAt(0).Value;
+						MinimalBet = bets.ElementAt(0).Key;
 
 						#region Advanced Bet
 						// Extra steps above the configured bets, one per 10 levels up to MaxLevel.

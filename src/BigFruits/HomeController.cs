@@ -409,8 +409,9 @@ namespace BigFruits
 			// Check for touches.
 			if (Input.touchCount > 0)
 			{
-				// Touch and mouse input are ignored while a window is open.
-				if (windows.WindowOpened())
+				// Touch and mouse input are ignored while a window is open, apart from the release
+				// that ends a drag.
+				if (windows.WindowOpened() && Input.touches[0].phase != TouchPhase.Ended)
 					return;
 				if (Input.touches [0].phase == TouchPhase.Began)
 					StartCoroutine(TouchRoutine());
@@ -419,7 +420,7 @@ namespace BigFruits
 			}
 			else if (Input.touchCount == 0)
 			{
-				if (windows.WindowOpened())
+				if (windows.WindowOpened() && !Input.GetMouseButtonUp(0))
 					return;
 				if (Input.GetMouseButtonDown(0))
 				{

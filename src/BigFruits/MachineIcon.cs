@@ -159,6 +159,7 @@ namespace BigFruits
 
                 newIcon.SetActive( (isNew==1) && unlocked && machineNumber != 1 && !comingSoon );
 
+                LeanTween.cancel(newIcon);
                 if(newIcon.activeSelf)
                     LeanTween.scale(newIcon,new Vector3(0.1f,0.1f,1),1).setEase(LeanTweenType.punch).setRepeat(-1);
 
