@@ -107,11 +107,11 @@ namespace BigFruits
 		/// </summary>
 		private int GetNext()
 		{
-			int newval = Utils.RoundToNumber(ActualLevel, 5) + 5;
-			int lenBetValue = betsHelpList.Last();
-			int cnt = bets[lenBetValue];
-			int multiplayer = (newval - cnt) / 5;
-			int newValue = multiplayer * lenBetValue;
+			int nextLevel = Utils.RoundToNumber(ActualLevel, 5) + 5;
+			int lastBetValue = betsHelpList.Last();
+			int lastBetLevel = bets[lastBetValue];
+			int multiplier = (nextLevel - lastBetLevel) / 5;
+			int newValue = multiplier * lastBetValue;
 
 			return newValue;
 		}
@@ -142,9 +142,9 @@ namespace BigFruits
 			get
 			{
 				int myindex = betsHelpList.IndexOf(ActualBet);
-				int nextindex = myindex - 1;
+				int previndex = myindex - 1;
 
-				return nextindex < 0 ? bets.ElementAt(0).Key : bets.ElementAt(nextindex).Key;
+				return previndex < 0 ? bets.ElementAt(0).Key : bets.ElementAt(previndex).Key;
 			}
 		}
 
@@ -204,9 +204,7 @@ namespace BigFruits
 			MachineInfo mi = null;
 			if (machinesInfo.TryGetValue(num, out mi))
 			{
-				string res = mi.name;
-				mi = null;
-				return res;
+				return mi.name;
 			}
 
 			return string.Empty;
@@ -250,10 +248,7 @@ namespace BigFruits
 		public MachineInfo GetMachineInfo(int machNumber)
 		{
 			MachineInfo mi = null;
-			if (machinesInfo.TryGetValue(machNumber, out mi))
-			{
-
-			}
+			machinesInfo.TryGetValue(machNumber, out mi);
 
 			return mi;
 		}
@@ -372,8 +367,7 @@ namespace BigFruits
 		{
 			get
 			{
-				var val = Utils.LoadDateTime("dailyBonusStartDate");
-				return val;
+				return Utils.LoadDateTime("dailyBonusStartDate");
 			}
 			set
 			{
@@ -407,8 +401,7 @@ namespace BigFruits
 
 		public float GetDiamondsProbability()
 		{
-			float val = probabilities.diamonds;
-			return val;
+			return probabilities.diamonds;
 		}
 
 		public int ForcedWins
@@ -605,8 +598,6 @@ namespace BigFruits
 						// Sorted by machine number before building the dictionary, so enumeration
 						// order follows that sort.
 						machinesInfo = list.ToDictionary(x => x.Key, x => x.Value);
-						list.Clear();
-						list = null;
 					}
 
 					XElement levelsEl = gameEl.Element("levels");
