@@ -45,7 +45,7 @@ namespace BigFruits
 			LeanTween.value(textMesh.gameObject, delegate(float v)
 			{
 				textMesh.text = Utils.GetNumberWithSign(Mathf.RoundToInt(v));
-			}, (float)from, (float)to, time).setOnComplete(delegate
+			}, from, to, time).setOnComplete(delegate
 			{
 				// Exact, where a float would round a large number.
 				textMesh.text = Utils.GetNumberWithSign(to);

@@ -179,14 +179,14 @@ namespace BigFruits
 					bonusIcon.Init(info.machineNumber, info.bonus, coinsEffect, prevUnlockLevel, info.bonusUnlockLevel);
 					bonusIcon.transform.parent = machines.transform;
 					// Bonus tiles sit 16 units above the machine row and one unit nearer on z.
-					bonusIcon.transform.localPosition = new Vector3((float)xIndex * machineDiff, 16f, -1f);
+					bonusIcon.transform.localPosition = new Vector3(xIndex * machineDiff, 16f, -1f);
 					prevUnlockLevel = info.bonusUnlockLevel;
 					machineList.Add(bonusIcon.gameObject);
 					++xIndex;
 				}
 
 				icon.Init(info.machineNumber, prevUnlockLevel);
-				icon.transform.localPosition = new Vector3((float)xIndex * machineDiff, 0f, 0f);
+				icon.transform.localPosition = new Vector3(xIndex * machineDiff, 0f, 0f);
 				machineList.Add(icon.gameObject);
 				prevUnlockLevel = info.unlockLevel;
 				++xIndex;
@@ -351,7 +351,7 @@ namespace BigFruits
 			LeanTween.cancel(experienceProgress.gameObject);
 			// Cancelling first keeps two tweens from writing actExp at once. The tween runs from
 			// the drawn value to the new total.
-			LeanTween.value(experienceProgress.gameObject, SetEperience, (float)actExp, (float)gm.ActualExperience, 1f)
+			LeanTween.value(experienceProgress.gameObject, SetEperience, actExp, gm.ActualExperience, 1f)
 				.setEase(LeanTweenType.easeInOutQuad);
 		}
 
@@ -493,14 +493,14 @@ namespace BigFruits
 		{
 			mouseIndex.Add(index);
 			bool dragStarted = false;
-			Vector2 startPos = (Vector2)Input.mousePosition;
+			Vector2 startPos = Input.mousePosition;
 			Vector2 lastPos = startPos;
 			
 			// While the mouse button is held
 			while (mouseIndex.Contains(index))
 			{
 				// Get value
-				Vector2 curPos = (Vector2)Input.mousePosition;
+				Vector2 curPos = Input.mousePosition;
 				if (!dragStarted && Vector3.Distance(curPos, startPos) > minDragDistance)
 				{
 					OnStartSliding();
