@@ -57,11 +57,11 @@ namespace BigFruits
 
 		void CheckEnabled()
 		{
-			bool val = Utils.GetBoolPref(prefName, false);
+			bool claimed = Utils.GetBoolPref(prefName, false);
 			// Claimable only at or above the unlock level and while unclaimed. A claimed tile also
 			// hides its lock.
-			Enable(gm.ActualLevel >= unlockLevel && !val);
-			if (val)
+			Enable(gm.ActualLevel >= unlockLevel && !claimed);
+			if (claimed)
 				lockObj.SetActive(false);
 		}
 

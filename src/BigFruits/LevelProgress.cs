@@ -145,17 +145,17 @@ namespace BigFruits
 
 			mode = wantLine1 ? LineMode.line1 : LineMode.line2;
 
-			tk2dSprite ss = gameObject.Get2dSprite();
-			if( ss )
+			tk2dSprite lineSprite = gameObject.Get2dSprite();
+			if( lineSprite )
 			{
-				ss.SetSprite( wantLine1 ? "progressLine01" : "progressLine02" );
+				lineSprite.SetSprite( wantLine1 ? "progressLine01" : "progressLine02" );
 			}
 
 			// One point per half level between the two unlock levels, e.g. prev 5, curr 8 gives
 			// (8-5-1)*2+1 = 5 points: 5½, 6, 6½, 7, 7½. Equal levels give -1, so no points.
-			int num = currLevel - prevLevel - 1;
-			num *= 2;
-			num+=1;
+			int pointCount = currLevel - prevLevel - 1;
+			pointCount *= 2;
+			pointCount+=1;
 
 			firstLevel = prevLevel;
 
@@ -180,8 +180,8 @@ namespace BigFruits
             LTSpline spline = new LTSpline( positions );
 			// The points sit evenly spaced, with no point at either end of the spline: 5 points
 			// use 1/6 through 5/6.
-			float stepSplineF = (1f/(num+1));
-			for( int i=0; i<num; i++ )
+			float stepSplineF = (1f/(pointCount+1));
+			for( int i=0; i<pointCount; i++ )
 			{
 				tk2dSprite sprite = Instantiate( levelPointPrefab ) as tk2dSprite;
 				sprite.name = "point_" + i;

@@ -107,9 +107,9 @@ namespace BigFruits
 			Bounds b         = infoText.GetEstimatedMeshBoundsForString( mi.name );
 			// Places the icon left of the title. For example, a width of 200 gives -(160)/2 - 30 =
 			// -110.
-			float  iconIt    = -(b.size.x*0.8f)*0.5f - 30;
+			float  iconX     = -(b.size.x*0.8f)*0.5f - 30;
 			
-			infoIcon.SetLocalPositionX(iconIt);
+			infoIcon.SetLocalPositionX(iconX);
 			banner.SetSprite( mi.banner );
 			
 			actItemIndex = 0;
@@ -128,27 +128,24 @@ namespace BigFruits
 				it.gameObject.SetActive( false );
 			}	
 			
-			string probIt = null;
-			
-			probIt = string.Format( "{0} {1}", 
+			string itemText = string.Format( "{0} {1}", 
 												gm.probabilities.GetProbabilityInPercents( gm.probabilities.bonusGameWanted ),
 												Tags.bonusGame );
-			InitInfoItem( symbolIcon.Collection, gm.machine.specialItems[Symbols.bonus].spriteName, probIt, 0.4f );
+			InitInfoItem( symbolIcon.Collection, gm.machine.specialItems[Symbols.bonus].spriteName, itemText, 0.4f );
 			
-			probIt = string.Format( "{0} {1}",
+			itemText = string.Format( "{0} {1}",
 											   gm.probabilities.GetProbabilityInPercents( gm.probabilities.diamonds ),
 											   Tags.diamonds );
-			InitInfoItem( banner.Collection, "diamant", probIt, 0.45f );
+			InitInfoItem( banner.Collection, "diamant", itemText, 0.45f );
 
-			probIt = string.Format( "{0} {1}",
+			itemText = string.Format( "{0} {1}",
 											   gm.payLines.Lines.Count,
 											   Tags.payLines );
-			InitInfoItem( banner.Collection, "PayLine", probIt, 1.0f );
+			InitInfoItem( banner.Collection, "PayLine", itemText, 1.0f );
 
 			if(gm.machine.HasBigWin2x)
 			{
-				probIt = string.Format( "Win 2x" );
-				InitInfoItem( banner.Collection, "win2x", probIt, 1.0f );
+				InitInfoItem( banner.Collection, "win2x", "Win 2x", 1.0f );
 			}
 			
 			
