@@ -39,7 +39,6 @@ namespace BigFruits
 			// Only going to the background saves. Resuming does nothing.
 			if (pauseStatus) {
 				gm.SaveStats (true);
-			} else { 
 			}
 		}
 
